@@ -976,7 +976,7 @@ namespace C.Tools
         /// <param name="y"></param>
         /// <param name="width"></param>
         /// <param name="height"></param>
-        public static void CutImageWithDll(IntPtr intPtr, int x, int y, int width, int height)
+        public static Bitmap CutImageWithDll(IntPtr intPtr, int x, int y, int width, int height)
         {
             Bitmap _bit = new Bitmap(width, height);
 
@@ -998,6 +998,8 @@ namespace C.Tools
                 g1.ReleaseHdc();
                 g2.ReleaseHdc();
             }
+
+            return _bit;
         }
 
         /// <summary>
