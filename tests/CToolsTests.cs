@@ -11,9 +11,9 @@ namespace Tests
     {
         private const RotateFlipType NoRotation = RotateFlipType.RotateNoneFlipNone;
 
-        private static Bitmap Filled(int width, int height, Color color)
+        private static Bitmap Filled(int width, int height, Color color, PixelFormat format = PixelFormat.Format32bppArgb)
         {
-            Bitmap bitmap = new Bitmap(width, height);
+            Bitmap bitmap = new Bitmap(width, height, format);
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
                 graphics.Clear(color);
@@ -154,6 +154,7 @@ namespace Tests
                 Assert.NotEqual(0, compare(first, changed));
             }
             Assert.Equal(Color.Red.ToArgb() - Color.Blue.ToArgb(), ImageClass.BitmapCompare(first, changed));
+            Assert.Equal(0, ImageClass.BitmapCompare2(first, Filled(3, 3, Color.Red, PixelFormat.Format24bppRgb)));
             Assert.Equal(0, ImageClass.MemoryCompare(new byte[] { 1, 2 }, new byte[] { 1, 2 }));
             Assert.True(ImageClass.MemoryCompare(new byte[] { 1, 2 }, new byte[] { 1, 3 }) < 0);
         }

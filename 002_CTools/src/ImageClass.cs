@@ -17,14 +17,13 @@ namespace C.Tools
 		public Image ResourceImage;
         /// <summary>
         /// Set only by the two constructors that take an image. Assigning ResourceImage later, or
-        /// rotating it, leaves these values unchanged, yet CalculateNewSize and WidthAndHeight read
-        /// them.
+        /// rotating it, leaves these values unchanged, yet WidthAndHeight reads them.
         /// </summary>
         public int _resourceWidth;
         public int _resourceHeight;
 
         [DllImport("msvcrt.dll", SetLastError = false, CharSet = CharSet.Ansi)]
-        private static extern IntPtr memcmp(byte[] p0, byte[] p1, IntPtr p2);
+        private static extern int memcmp(byte[] p0, byte[] p1, IntPtr p2);
 
         /// <summary>
         /// Width
@@ -139,12 +138,12 @@ namespace C.Tools
             {
                 ratio = (double)width / (double)this.ResourceImage.Width;
                 this._newWidth = width;
-                this._newHeight = (int)System.Math.Round((double)this._resourceHeight * ratio);
+                this._newHeight = (int)System.Math.Round((double)this.ResourceImage.Height * ratio);
             }
             if (standard.ToLower() == BPLGdsM.g.AGHB35ruP7vGCVuVH("aAA="))
             {
                 ratio = (double)height / (double)this.ResourceImage.Height;
-                this._newWidth = (int)System.Math.Round((double)this._resourceWidth * ratio);
+                this._newWidth = (int)System.Math.Round((double)this.ResourceImage.Width * ratio);
                 this._newHeight = height;
             }
         }
@@ -605,6 +604,7 @@ namespace C.Tools
                     bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
                 }
                 bitmap.Save(targetFilePath, ExtensionType);
+                bitmap.Dispose();
                 graphics.Dispose();
                 result = true;
             }
@@ -645,6 +645,7 @@ namespace C.Tools
                     bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
                 }
                 bitmap.Save(targetFilePath, ExtensionType);
+                bitmap.Dispose();
                 graphics.Dispose();
                 result = true;
             }
@@ -684,6 +685,7 @@ namespace C.Tools
                     bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
                 }
                 bitmap.Save(targetFilePath, ExtensionType);
+                bitmap.Dispose();
                 graphics.Dispose();
                 result = true;
             }
@@ -718,6 +720,7 @@ namespace C.Tools
             // X and Y are an offset into bitmapUp, not a position on bitmapDown. The result is
             // bitmapDown itself, modified in place, not a new bitmap.
             graphics.DrawImage(overlay, new Rectangle(0, 0, bitmapDown.Size.Width, bitmapDown.Size.Height), X, Y, bitmapDown.Size.Width, bitmapDown.Size.Height, GraphicsUnit.Pixel);
+            graphics.Dispose();
             return bitmapDown;
         }
         /// <summary>
@@ -827,7 +830,7 @@ namespace C.Tools
             Rectangle rect = new Rectangle(0, 0, bitmap1.Width, bitmap1.Height);
 
             System.Drawing.Imaging.BitmapData bitmapData1 = bitmap1.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap1.PixelFormat);
-            System.Drawing.Imaging.BitmapData bitmapData2 = bitmap2.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap2.PixelFormat);
+            System.Drawing.Imaging.BitmapData bitmapData2 = bitmap2.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap1.PixelFormat);
 
             IntPtr ptr1 = bitmapData1.Scan0;
             IntPtr ptr2 = bitmapData2.Scan0;
@@ -866,7 +869,7 @@ namespace C.Tools
         {
             // Compares b1.Length bytes, so b2 must be at least that long. Only the sign of the
             // result carries meaning: negative, zero or positive.
-            return memcmp(b1, b2, new IntPtr(b1.Length)).ToInt32();
+            return memcmp(b1, b2, new IntPtr(b1.Length));
         }
 
         /// <summary>
@@ -947,11 +950,12 @@ namespace C.Tools
             Rectangle rect = new Rectangle(0, 0, bitmap1.Width, bitmap1.Height);
 
             var bitmapData1 = bitmap1.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap1.PixelFormat);
-            var bitmapData2 = bitmap2.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap2.PixelFormat);
+            var bitmapData2 = bitmap2.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap1.PixelFormat);
 
             // Covers the same byte range as BitmapCompare3, row padding included. The whole buffer
             // is copied and passed to memcmp, so the result follows memcmp's sign rule rather than
-            // being a byte difference.
+            // being a byte difference. bitmap2 is read in bitmap1's pixel format, so both buffers
+            // have that length.
             int len = bitmapData1.Stride * bitmap1.Height;
 
             byte[] b1bytes = new byte[len];
@@ -997,6 +1001,7 @@ namespace C.Tools
                 // disposes it.
                 g1.ReleaseHdc();
                 g2.ReleaseHdc();
+                g2.Dispose();
             }
 
             return _bit;
