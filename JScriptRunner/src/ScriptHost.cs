@@ -8,7 +8,7 @@ public class ScriptHost : Microsoft.JScript.GlobalScope {
    public ScriptHost(Microsoft.JScript.GlobalScope parent) : base(parent, parent.engine) {
    }
 
-   public object ad() {
+   public object GlobalCode() {
       string text = Console.In.ReadToEnd();
       object value = Microsoft.JScript.Eval.JScriptEvaluate(text, engine);
       Console.WriteLine(value);
