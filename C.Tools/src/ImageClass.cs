@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -138,12 +139,12 @@ namespace C.Tools
             {
                 ratio = (double)width / (double)this.ResourceImage.Width;
                 this._newWidth = width;
-                this._newHeight = (int)System.Math.Round((double)this.ResourceImage.Height * ratio);
+                this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * ratio);
             }
             if (standard.ToLower() == BPLGdsM.g.AGHB35ruP7vGCVuVH("aAA="))
             {
                 ratio = (double)height / (double)this.ResourceImage.Height;
-                this._newWidth = (int)System.Math.Round((double)this.ResourceImage.Width * ratio);
+                this._newWidth = (int)Math.Round((double)this.ResourceImage.Width * ratio);
                 this._newHeight = height;
             }
         }
@@ -328,14 +329,14 @@ namespace C.Tools
                 this.CalculateNewSize(Width, Height, Standard);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 // The whole source rectangle is scaled into the new size using the interpolation
                 // mode set above.
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
                     // Only pixels whose color equals Color.Transparent are affected.
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 graphics.Dispose();
                 result = bitmap;
@@ -370,11 +371,11 @@ namespace C.Tools
                 this._newHeight = Height;
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 graphics.Dispose();
                 result = bitmap;
@@ -403,7 +404,7 @@ namespace C.Tools
 
             Bitmap img = new Bitmap(w, h); //按裁剪框生成图片
             Graphics gg = Graphics.FromImage(img);
-            gg.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic; //设置高质量插值法
+            gg.InterpolationMode = InterpolationMode.HighQualityBicubic; //设置高质量插值法
             // Source and destination rectangles have the same size, so this is a 1:1 copy with no
             // scaling. Source pixels from (x, y) onward land at (0, 0), and anything past w×h is
             // clipped.
@@ -434,11 +435,11 @@ namespace C.Tools
                 this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * Percent);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 graphics.Dispose();
                 result = bitmap;
@@ -472,11 +473,11 @@ namespace C.Tools
                 this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * Percent);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 // Save leaves the stream positioned at its end, so the caller must rewind it
                 // before reading. On failure the caller gets null instead of a stream.
@@ -515,11 +516,11 @@ namespace C.Tools
                 this.CalculateNewSize(Width, Height, Standard);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 bitmap.Save(memstream, ExtensionType);
                 bitmap.Dispose();
@@ -556,11 +557,11 @@ namespace C.Tools
                 this._newHeight = Height;
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 bitmap.Save(memstream, ExtensionType);
                 bitmap.Dispose();
@@ -597,11 +598,11 @@ namespace C.Tools
                 this.CalculateNewSize(Width, Height, Standard);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 bitmap.Save(targetFilePath, ExtensionType);
                 bitmap.Dispose();
@@ -638,11 +639,11 @@ namespace C.Tools
                 this._newHeight = Height;
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 bitmap.Save(targetFilePath, ExtensionType);
                 bitmap.Dispose();
@@ -678,11 +679,11 @@ namespace C.Tools
                 this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * Percent);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
-                graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 graphics.DrawImage(this.ResourceImage, new Rectangle(0, 0, this._newWidth, this._newHeight), 0, 0, this.ResourceImage.Width, this.ResourceImage.Height, GraphicsUnit.Pixel);
                 if (IsTransparent)
                 {
-                    bitmap.MakeTransparent(global::System.Drawing.Color.Transparent);
+                    bitmap.MakeTransparent(Color.Transparent);
                 }
                 bitmap.Save(targetFilePath, ExtensionType);
                 bitmap.Dispose();
@@ -714,7 +715,7 @@ namespace C.Tools
             bitmapUp.MakeTransparent();
             Bitmap target = bitmapDown;
             Graphics graphics = Graphics.FromImage(target);
-            graphics.InterpolationMode = global::System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+            graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
             Bitmap overlay = bitmapUp;
             // The overlay region starting at (X, Y) is drawn 1:1 at the lower bitmap's origin, so
             // X and Y are an offset into bitmapUp, not a position on bitmapDown. The result is
@@ -829,13 +830,13 @@ namespace C.Tools
 
             Rectangle rect = new Rectangle(0, 0, bitmap1.Width, bitmap1.Height);
 
-            System.Drawing.Imaging.BitmapData bitmapData1 = bitmap1.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap1.PixelFormat);
-            System.Drawing.Imaging.BitmapData bitmapData2 = bitmap2.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap1.PixelFormat);
+            BitmapData bitmapData1 = bitmap1.LockBits(rect, ImageLockMode.ReadOnly, bitmap1.PixelFormat);
+            BitmapData bitmapData2 = bitmap2.LockBits(rect, ImageLockMode.ReadOnly, bitmap1.PixelFormat);
 
             IntPtr ptr1 = bitmapData1.Scan0;
             IntPtr ptr2 = bitmapData2.Scan0;
 
-            int size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(Byte));
+            int size = Marshal.SizeOf(typeof(Byte));
 
             // The scan covers Stride × Height bytes, so row padding is compared along with the
             // pixels. A 24bpp row 3 pixels wide holds 9 bytes of data but has a stride of 12. size
@@ -843,8 +844,8 @@ namespace C.Tools
             // minus bitmap2's.
             for (int i = 0; i < (size * bitmapData1.Stride * bitmap1.Height); i++)
             {
-                byte data1 = System.Runtime.InteropServices.Marshal.ReadByte(ptr1, i);
-                byte data2 = System.Runtime.InteropServices.Marshal.ReadByte(ptr2, i);
+                byte data1 = Marshal.ReadByte(ptr1, i);
+                byte data2 = Marshal.ReadByte(ptr2, i);
 
                 if (data1 != data2)
                 {
@@ -949,8 +950,8 @@ namespace C.Tools
 
             Rectangle rect = new Rectangle(0, 0, bitmap1.Width, bitmap1.Height);
 
-            var bitmapData1 = bitmap1.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap1.PixelFormat);
-            var bitmapData2 = bitmap2.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap1.PixelFormat);
+            var bitmapData1 = bitmap1.LockBits(rect, ImageLockMode.ReadOnly, bitmap1.PixelFormat);
+            var bitmapData2 = bitmap2.LockBits(rect, ImageLockMode.ReadOnly, bitmap1.PixelFormat);
 
             // Covers the same byte range as BitmapCompare3, row padding included. The whole buffer
             // is copied and passed to memcmp, so the result follows memcmp's sign rule rather than
@@ -961,8 +962,8 @@ namespace C.Tools
             byte[] b1bytes = new byte[len];
             byte[] b2bytes = new byte[len];
 
-            System.Runtime.InteropServices.Marshal.Copy(bitmapData1.Scan0, b1bytes, 0, System.Runtime.InteropServices.Marshal.SizeOf(typeof(Byte)) * len);
-            System.Runtime.InteropServices.Marshal.Copy(bitmapData2.Scan0, b2bytes, 0, System.Runtime.InteropServices.Marshal.SizeOf(typeof(Byte)) * len);
+            Marshal.Copy(bitmapData1.Scan0, b1bytes, 0, Marshal.SizeOf(typeof(Byte)) * len);
+            Marshal.Copy(bitmapData2.Scan0, b2bytes, 0, Marshal.SizeOf(typeof(Byte)) * len);
 
             returnValue = MemoryCompare(b1bytes, b2bytes);
 
@@ -986,7 +987,7 @@ namespace C.Tools
 
             using (var g1 = Graphics.FromImage(_bit))
             {
-                var g2 = System.Drawing.Graphics.FromHwnd(intPtr);
+                var g2 = Graphics.FromHwnd(intPtr);
                 var destDC = g2.GetHdc();
                 var sourceDC = g1.GetHdc();
 
