@@ -137,14 +137,14 @@ namespace C.Tools
             // 0.5 and a new height of 300.
             if (standard.ToLower() == BPLGdsM.g.AGHB35ruP7vGCVuVH("dwA="))
             {
-                ratio = (double)width / (double)this.ResourceImage.Width;
+                ratio = (double)width / this.ResourceImage.Width;
                 this._newWidth = width;
-                this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * ratio);
+                this._newHeight = (int)Math.Round(this.ResourceImage.Height * ratio);
             }
             if (standard.ToLower() == BPLGdsM.g.AGHB35ruP7vGCVuVH("aAA="))
             {
-                ratio = (double)height / (double)this.ResourceImage.Height;
-                this._newWidth = (int)Math.Round((double)this.ResourceImage.Width * ratio);
+                ratio = (double)height / this.ResourceImage.Height;
+                this._newWidth = (int)Math.Round(this.ResourceImage.Width * ratio);
                 this._newHeight = height;
             }
         }
@@ -166,22 +166,21 @@ namespace C.Tools
             // gives ratio 0.25 and {300, 300}.
             if (Standard.ToLower() == BPLGdsM.g.AGHB35ruP7vGCVuVH("dwA="))
             {
-                double num3 = (double)Width / (double)this._resourceWidth;
+                double num3 = (double)Width / this._resourceWidth;
                 num = Width;
-                num2 = (int)Math.Round((double)this._resourceHeight * num3);
+                num2 = (int)Math.Round(this._resourceHeight * num3);
             }
             if (Standard.ToLower() == BPLGdsM.g.AGHB35ruP7vGCVuVH("aAA="))
             {
-                double num3 = (double)Height / (double)this._resourceHeight;
-                num = (int)Math.Round((double)this._resourceWidth * num3);
+                double num3 = (double)Height / this._resourceHeight;
+                num = (int)Math.Round(this._resourceWidth * num3);
                 num2 = Height;
             }
-            int[] numArray = new int[]
+            return new int[]
             {
                 num,
                 num2
             };
-            return numArray;
         }
         /// <summary>
         /// 按比例无损生成图片
@@ -228,8 +227,8 @@ namespace C.Tools
                 Image.GetThumbnailImageAbort callback = new Image.GetThumbnailImageAbort(this.ThumbnailCallback);
                 // Math.Round rounds halves to even. A 1001×333 source at Percent 0.5 gives 500.5 →
                 // 500 and 166.5 → 166.
-                this._newWidth = (int)Math.Round((double)this.ResourceImage.Width * Percent);
-                this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * Percent);
+                this._newWidth = (int)Math.Round(this.ResourceImage.Width * Percent);
+                this._newHeight = (int)Math.Round(this.ResourceImage.Height * Percent);
                 result = this.ResourceImage.GetThumbnailImage(this._newWidth, this._newHeight, callback, IntPtr.Zero);
             }
             catch (Exception)
@@ -294,8 +293,8 @@ namespace C.Tools
             {
                 this.ResourceImage.RotateFlip(rotateFlipType);
                 Image.GetThumbnailImageAbort callback = new Image.GetThumbnailImageAbort(this.ThumbnailCallback);
-                this._newWidth = (int)Math.Round((double)this.ResourceImage.Width * Percent);
-                this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * Percent);
+                this._newWidth = (int)Math.Round(this.ResourceImage.Width * Percent);
+                this._newHeight = (int)Math.Round(this.ResourceImage.Height * Percent);
                 Image thumbnail = this.ResourceImage.GetThumbnailImage(this._newWidth, this._newHeight, callback, IntPtr.Zero);
                 thumbnail.Save(targetFilePath, ExtensionType);
                 thumbnail.Dispose();
@@ -431,8 +430,8 @@ namespace C.Tools
                 this.ResourceImage.RotateFlip(rotateFlipType);
                 // A side that rounds to 0 or below makes new Bitmap throw, so the method returns
                 // null. Example: Percent 0.001 on a 300-pixel side gives 0.3 → 0.
-                this._newWidth = (int)Math.Round((double)this.ResourceImage.Width * Percent);
-                this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * Percent);
+                this._newWidth = (int)Math.Round(this.ResourceImage.Width * Percent);
+                this._newHeight = (int)Math.Round(this.ResourceImage.Height * Percent);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
                 graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
@@ -469,8 +468,8 @@ namespace C.Tools
             try
             {
                 this.ResourceImage.RotateFlip(rotateFlipType);
-                this._newWidth = (int)Math.Round((double)this.ResourceImage.Width * Percent);
-                this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * Percent);
+                this._newWidth = (int)Math.Round(this.ResourceImage.Width * Percent);
+                this._newHeight = (int)Math.Round(this.ResourceImage.Height * Percent);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
                 graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
@@ -675,8 +674,8 @@ namespace C.Tools
             try
             {
                 this.ResourceImage.RotateFlip(rotateFlipType);
-                this._newWidth = (int)Math.Round((double)this.ResourceImage.Width * Percent);
-                this._newHeight = (int)Math.Round((double)this.ResourceImage.Height * Percent);
+                this._newWidth = (int)Math.Round(this.ResourceImage.Width * Percent);
+                this._newHeight = (int)Math.Round(this.ResourceImage.Height * Percent);
                 Bitmap bitmap = new Bitmap(this._newWidth, this._newHeight);
                 Graphics graphics = Graphics.FromImage(bitmap);
                 graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
@@ -713,14 +712,12 @@ namespace C.Tools
             // pixel transparent. It changes both input bitmaps in place.
             bitmapDown.MakeTransparent();
             bitmapUp.MakeTransparent();
-            Bitmap target = bitmapDown;
-            Graphics graphics = Graphics.FromImage(target);
+            Graphics graphics = Graphics.FromImage(bitmapDown);
             graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
-            Bitmap overlay = bitmapUp;
             // The overlay region starting at (X, Y) is drawn 1:1 at the lower bitmap's origin, so
             // X and Y are an offset into bitmapUp, not a position on bitmapDown. The result is
             // bitmapDown itself, modified in place, not a new bitmap.
-            graphics.DrawImage(overlay, new Rectangle(0, 0, bitmapDown.Size.Width, bitmapDown.Size.Height), X, Y, bitmapDown.Size.Width, bitmapDown.Size.Height, GraphicsUnit.Pixel);
+            graphics.DrawImage(bitmapUp, new Rectangle(0, 0, bitmapDown.Size.Width, bitmapDown.Size.Height), X, Y, bitmapDown.Size.Width, bitmapDown.Size.Height, GraphicsUnit.Pixel);
             graphics.Dispose();
             return bitmapDown;
         }
@@ -767,12 +764,11 @@ namespace C.Tools
 
             // firstImage must be a Base64 PNG string such as ImgToStr produces; any other text
             // compares unequal.
-            string str1 = firstImage;
             ms.Position = 0;
             secondImage.Save(ms, ImageFormat.Png);
             string str2 = Convert.ToBase64String(ms.ToArray());
             ms.Dispose();
-            if (str1.Equals(str2))
+            if (firstImage.Equals(str2))
             {
                 return true;
             }
@@ -836,13 +832,10 @@ namespace C.Tools
             IntPtr ptr1 = bitmapData1.Scan0;
             IntPtr ptr2 = bitmapData2.Scan0;
 
-            int size = Marshal.SizeOf(typeof(Byte));
-
             // The scan covers Stride × Height bytes, so row padding is compared along with the
-            // pixels. A 24bpp row 3 pixels wide holds 9 bytes of data but has a stride of 12. size
-            // is 1, so it does not change the bound. The result is bitmap1's first differing byte
-            // minus bitmap2's.
-            for (int i = 0; i < (size * bitmapData1.Stride * bitmap1.Height); i++)
+            // pixels. A 24bpp row 3 pixels wide holds 9 bytes of data but has a stride of 12. The
+            // result is bitmap1's first differing byte minus bitmap2's.
+            for (int i = 0; i < bitmapData1.Stride * bitmap1.Height; i++)
             {
                 byte data1 = Marshal.ReadByte(ptr1, i);
                 byte data2 = Marshal.ReadByte(ptr2, i);
@@ -962,8 +955,8 @@ namespace C.Tools
             byte[] b1bytes = new byte[len];
             byte[] b2bytes = new byte[len];
 
-            Marshal.Copy(bitmapData1.Scan0, b1bytes, 0, Marshal.SizeOf(typeof(Byte)) * len);
-            Marshal.Copy(bitmapData2.Scan0, b2bytes, 0, Marshal.SizeOf(typeof(Byte)) * len);
+            Marshal.Copy(bitmapData1.Scan0, b1bytes, 0, len);
+            Marshal.Copy(bitmapData2.Scan0, b2bytes, 0, len);
 
             returnValue = MemoryCompare(b1bytes, b2bytes);
 
@@ -995,7 +988,7 @@ namespace C.Tools
                 // receives the pixels and destDC (the window's) supplies them; the variable names
                 // are the reverse of their roles. The window area starting at (x, y) lands at (0,
                 // 0) of the bitmap.
-                var res = BitBlt(sourceDC, 0, 0, width, height, destDC, x, y, 0x40CC0020);
+                BitBlt(sourceDC, 0, 0, width, height, destDC, x, y, (int)(CopyPixelOperation.SourceCopy | CopyPixelOperation.CaptureBlt));
 
                 // Both device contexts must be released before their Graphics objects are used
                 // again or disposed. g1 is released here, inside the using block, before the block
