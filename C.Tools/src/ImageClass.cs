@@ -24,7 +24,7 @@ namespace C.Tools
         public int _resourceHeight;
 
         [DllImport("msvcrt.dll", SetLastError = false, CharSet = CharSet.Ansi)]
-        private static extern int memcmp(byte[] p0, byte[] p1, IntPtr p2);
+        private static extern int memcmp(byte[] b1, byte[] b2, IntPtr count);
 
         /// <summary>
         /// Width
@@ -158,28 +158,28 @@ namespace C.Tools
         /// <returns></returns>
         public int[] WidthAndHeight(int Width, int Height, string Standard)
         {
-            int num = 0;
-            int num2 = 0;
+            int newWidth = 0;
+            int newHeight = 0;
             // Same rule as CalculateNewSize, but it only returns the size: it neither stores it
             // nor disposes the image. If Standard matches neither value, the result is {0, 0}. A
             // null Standard throws to the caller. Example: a 1200×900 source fixed to height 300
             // gives ratio 0.25 and {300, 300}.
             if (Standard.ToLower() == BPLGdsM.g.AGHB35ruP7vGCVuVH("dwA="))
             {
-                double num3 = (double)Width / this._resourceWidth;
-                num = Width;
-                num2 = (int)Math.Round(this._resourceHeight * num3);
+                double ratio = (double)Width / this._resourceWidth;
+                newWidth = Width;
+                newHeight = (int)Math.Round(this._resourceHeight * ratio);
             }
             if (Standard.ToLower() == BPLGdsM.g.AGHB35ruP7vGCVuVH("aAA="))
             {
-                double num3 = (double)Height / this._resourceHeight;
-                num = (int)Math.Round(this._resourceWidth * num3);
-                num2 = Height;
+                double ratio = (double)Height / this._resourceHeight;
+                newWidth = (int)Math.Round(this._resourceWidth * ratio);
+                newHeight = Height;
             }
             return new int[]
             {
-                num,
-                num2
+                newWidth,
+                newHeight
             };
         }
         /// <summary>
@@ -976,19 +976,18 @@ namespace C.Tools
         /// <param name="height"></param>
         public static Bitmap CutImageWithDll(IntPtr intPtr, int x, int y, int width, int height)
         {
-            Bitmap _bit = new Bitmap(width, height);
+            Bitmap bitmap = new Bitmap(width, height);
 
-            using (var g1 = Graphics.FromImage(_bit))
+            using (var g1 = Graphics.FromImage(bitmap))
             {
                 var g2 = Graphics.FromHwnd(intPtr);
-                var destDC = g2.GetHdc();
-                var sourceDC = g1.GetHdc();
+                var sourceDC = g2.GetHdc();
+                var destDC = g1.GetHdc();
 
-                // BitBlt takes the destination first, so sourceDC (the bitmap's device context)
-                // receives the pixels and destDC (the window's) supplies them; the variable names
-                // are the reverse of their roles. The window area starting at (x, y) lands at (0,
-                // 0) of the bitmap.
-                BitBlt(sourceDC, 0, 0, width, height, destDC, x, y, (int)(CopyPixelOperation.SourceCopy | CopyPixelOperation.CaptureBlt));
+                // BitBlt takes the destination first: destDC (the bitmap's device context)
+                // receives the pixels and sourceDC (the window's) supplies them. The window area
+                // starting at (x, y) lands at (0, 0) of the bitmap.
+                BitBlt(destDC, 0, 0, width, height, sourceDC, x, y, (int)(CopyPixelOperation.SourceCopy | CopyPixelOperation.CaptureBlt));
 
                 // Both device contexts must be released before their Graphics objects are used
                 // again or disposed. g1 is released here, inside the using block, before the block
@@ -998,7 +997,7 @@ namespace C.Tools
                 g2.Dispose();
             }
 
-            return _bit;
+            return bitmap;
         }
 
         /// <summary>
